@@ -1,0 +1,240 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using Sydeto;
+using Microsoft.Win32;
+using BytescoutScreenCapturingLib;
+using PJLControls;
+
+/// <summary>
+/// Edits CaptureSettings.Instance directly. Cancel puts back a snapshot taken when the settings
+/// were loaded.
+/// </summary>
+public sealed class AudioDeviceDialog : System.Windows.Forms.Form
+{
+    private CaptureSettings agForm;
+    private System.ComponentModel.IContainer components;
+    private System.Windows.Forms.GroupBox groupBox5;
+    private System.Windows.Forms.ComboBox cmbRecordSound;
+    private System.Windows.Forms.Label lbRecordSound;
+    private System.Windows.Forms.ComboBox cmbAudioLine;
+    private System.Windows.Forms.Label lbAudioLine;
+    private System.Windows.Forms.Button but;
+    private System.Windows.Forms.Button but1;
+    private System.Windows.Forms.Button but2;
+    private System.Windows.Forms.CheckBox cbxRecordSpeaker;
+
+
+    public AudioDeviceDialog()
+    {
+        InitializeComponent();
+        LoadSettings();
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing && components != null)
+        {
+            components.Dispose();
+        }
+        base.Dispose(disposing);
+    }
+
+    private void InitializeComponent()
+    {
+        this.groupBox5 = new System.Windows.Forms.GroupBox();
+        this.cmbRecordSound = new System.Windows.Forms.ComboBox();
+        this.lbRecordSound = new System.Windows.Forms.Label();
+        this.cmbAudioLine = new System.Windows.Forms.ComboBox();
+        this.lbAudioLine = new System.Windows.Forms.Label();
+        this.cbxRecordSpeaker = new System.Windows.Forms.CheckBox();
+        this.but = new System.Windows.Forms.Button();
+        this.but1 = new System.Windows.Forms.Button();
+        this.but2 = new System.Windows.Forms.Button();
+        this.groupBox5.SuspendLayout();
+        this.SuspendLayout();
+        // 
+        // groupBox5
+        // 
+        this.groupBox5.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+        this.groupBox5.Controls.Add(this.cmbRecordSound);
+        this.groupBox5.Controls.Add(this.lbRecordSound);
+        this.groupBox5.Controls.Add(this.cmbAudioLine);
+        this.groupBox5.Controls.Add(this.lbAudioLine);
+        this.groupBox5.Controls.Add(this.cbxRecordSpeaker);
+        this.groupBox5.Location = new System.Drawing.Point(12, 12);
+        this.groupBox5.Name = "groupBox5";
+        this.groupBox5.Size = new System.Drawing.Size(391, 101);
+        this.groupBox5.TabIndex = 1;
+        this.groupBox5.TabStop = false;
+        this.groupBox5.Text = "语音设置";
+        // 
+        // cmbRecordSound - 此处为音频输入设备
+        // 
+        this.cmbRecordSound.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+        this.cmbRecordSound.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+        this.cmbRecordSound.FormattingEnabled = true;
+        this.cmbRecordSound.Location = new System.Drawing.Point(53, 42);
+        this.cmbRecordSound.Name = "cmbRecordSound";
+        this.cmbRecordSound.Size = new System.Drawing.Size(332, 21);
+        this.cmbRecordSound.TabIndex = 1;
+        this.cmbRecordSound.SelectedIndexChanged += new System.EventHandler(this.cmbRecordSound_SelectedIndexChanged);
+        // 
+        // lbRecordSound 音频输入设备： 录制背景音
+        // 
+        this.lbRecordSound.AutoSize = true;
+        this.lbRecordSound.Location = new System.Drawing.Point(6, 45);
+        this.lbRecordSound.Name = "lbRecordSound";
+        this.lbRecordSound.Size = new System.Drawing.Size(41, 13);
+        this.lbRecordSound.TabIndex = 5;
+        this.lbRecordSound.Text = "输入源";
+        // 
+        // cmbAudioLine  输入音频线路
+        // 
+        this.cmbAudioLine.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+        this.cmbAudioLine.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+        this.cmbAudioLine.FormattingEnabled = true;
+        this.cmbAudioLine.Location = new System.Drawing.Point(53, 67);
+        this.cmbAudioLine.Name = "cmbAudioLine";
+        this.cmbAudioLine.Size = new System.Drawing.Size(332, 21);
+        this.cmbAudioLine.TabIndex = 2;
+        // 
+        // lbAudioLine
+        // 
+        this.lbAudioLine.AutoSize = true;
+        this.lbAudioLine.Location = new System.Drawing.Point(6, 70);
+        this.lbAudioLine.Name = "lbAudioLine";
+        this.lbAudioLine.Size = new System.Drawing.Size(27, 13);
+        this.lbAudioLine.TabIndex = 3;
+        this.lbAudioLine.Text = "线路";
+        // 
+        // cbxRecordSpeaker
+        // 
+        this.cbxRecordSpeaker.AutoSize = true;
+        this.cbxRecordSpeaker.Checked = true;
+        this.cbxRecordSpeaker.CheckState = System.Windows.Forms.CheckState.Checked;
+        this.cbxRecordSpeaker.Location = new System.Drawing.Point(9, 19);
+        this.cbxRecordSpeaker.Name = "cbxRecordSpeaker";
+        this.cbxRecordSpeaker.Size = new System.Drawing.Size(89, 17);
+        this.cbxRecordSpeaker.TabIndex = 0;
+        this.cbxRecordSpeaker.Text = "启用音频录制";
+        this.cbxRecordSpeaker.UseVisualStyleBackColor = true;
+        // 
+        // but
+        // 
+        this.but.Location = new System.Drawing.Point(126, 137);
+        this.but.Name = "but";
+        this.but.Size = new System.Drawing.Size(115, 23);
+        this.but.TabIndex = 33;
+        this.but.Text = "刷新设备...";
+        this.but.UseVisualStyleBackColor = true;
+        this.but.Click += new System.EventHandler(this.but_Click);
+        // 
+        // but1
+        // 
+        this.but1.Location = new System.Drawing.Point(328, 137);
+        this.but1.Name = "but1";
+        this.but1.Size = new System.Drawing.Size(75, 23);
+        this.but1.TabIndex = 32;
+        this.but1.Text = "取消";
+        this.but1.UseVisualStyleBackColor = true;
+        this.but1.Click += new System.EventHandler(this.btnCancel_Click);
+        // 
+        // but2
+        // 
+        this.but2.Location = new System.Drawing.Point(247, 137);
+        this.but2.Name = "but2";
+        this.but2.Size = new System.Drawing.Size(75, 23);
+        this.but2.TabIndex = 31;
+        this.but2.Text = "确定";
+        this.but2.UseVisualStyleBackColor = true;
+        this.but2.Click += new System.EventHandler(this.btnOK_Click);
+        // 
+        // AudioDeviceDialog
+        // 
+        this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+        this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+        this.ClientSize = new System.Drawing.Size(415, 172);
+        this.Controls.Add(this.but);
+        this.Controls.Add(this.but1);
+        this.Controls.Add(this.but2);
+        this.Controls.Add(this.groupBox5);
+        this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
+        this.Name = "NonClosingConfigForm";
+        this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+        this.Text = "音频设置";
+        this.groupBox5.ResumeLayout(false);
+        this.groupBox5.PerformLayout();
+        this.ResumeLayout(false);
+
+    }
+
+    void LoadSettings()
+    {
+        Icon = ImageResources.GetPrimaryIcon();
+        // Snapshot for Cancel. It is taken again after each device refresh, so Cancel goes back to
+        // the state after the last refresh.
+        agForm = CaptureSettings.Instance.Clone();
+        cbxRecordSpeaker.Checked = CaptureSettings.Instance.AudioEnabled;
+        cmbRecordSound.Items.Clear();
+        foreach (string s in CaptureSettings.Instance.AudioDeviceNames)
+        {
+            cmbRecordSound.Items.Add(s);
+        }
+        // Setting the index raises SelectedIndexChanged, which fills the line list for this
+        // device.
+        cmbRecordSound.SelectedIndex = CaptureSettings.Instance.AudioDeviceIndex;
+    }
+
+    private void but_Click(object sender, EventArgs e)
+    {
+        CaptureSettings.Instance.RefreshAudioDevices();
+        // Reloading also takes the Cancel snapshot again.
+        LoadSettings();
+    }
+
+    void btnOK_Click(object sender, EventArgs e)
+    {
+        CaptureSettings.Instance.AudioEnabled = cbxRecordSpeaker.Checked;
+        CaptureSettings.Instance.AudioDeviceIndex = cmbRecordSound.SelectedIndex;
+        CaptureSettings.Instance.AudioDeviceLineNames.Clear();
+        foreach (string s in cmbAudioLine.Items)
+        {
+            CaptureSettings.Instance.AudioDeviceLineNames.Add(s);
+        }
+        if (cmbAudioLine.Items.Count > 0)
+        {
+            // With no lines, the stored line index stays unchanged.
+            CaptureSettings.Instance.AudioDeviceLineIndex = cmbAudioLine.SelectedIndex;
+        }
+        DialogResult = DialogResult.OK;
+        Close();
+    }
+
+    void btnCancel_Click(object sender, EventArgs e)
+    {
+        // Replaces only the static reference. Code still holding the old Instance object keeps the
+        // edited values.
+        CaptureSettings.Instance = agForm;
+        DialogResult = DialogResult.Cancel;
+        Close();
+    }
+
+    void cmbRecordSound_SelectedIndexChanged(object sender, EventArgs e)
+    {
+        cmbAudioLine.Items.Clear();
+        // The capturer's current device must be switched first, because the line count and names
+        // below are read for that device.
+        CaptureEngine.gCapturer.CurrentAudioDeviceName = cmbRecordSound.SelectedItem.ToString();
+        for (int i = 0; i < CaptureEngine.gCapturer.CurrentAudioDeviceLineCount; i++)
+        {
+           String  str = CaptureEngine.gCapturer.GetCurrentAudioDeviceLineName(i);//Retrieve the name of the audio source line
+           cmbAudioLine.Items.Add(str);
+        }
+        if (cmbAudioLine.Items.Count > 0)
+        {
+            cmbAudioLine.SelectedIndex = CaptureEngine.gCapturer.CurrentAudioDeviceLine;
+        }
+    }
+}
