@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Sydeto;
 using Microsoft.Win32;
 using BytescoutScreenCapturingLib;
-using PJLControls;
 
 /// <summary>
 /// Edits CaptureSettings.Instance directly. Cancel puts back a snapshot taken when the settings

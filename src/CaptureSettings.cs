@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using PJLControls;
 using Microsoft.Win32;
 using Sydeto;
-using AForge.Video;
-using AForge.Video.DirectShow;
 
 public sealed partial class CaptureSettings
 {
