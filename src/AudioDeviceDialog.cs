@@ -197,6 +197,7 @@ public sealed class AudioDeviceDialog : System.Windows.Forms.Form
     {
         CaptureSettings.Instance.AudioEnabled = cbxRecordSpeaker.Checked;
         CaptureSettings.Instance.AudioDeviceIndex = cmbRecordSound.SelectedIndex;
+        CaptureSettings.Instance.AudioDeviceName = cmbRecordSound.SelectedItem.ToString();
         CaptureSettings.Instance.AudioDeviceLineNames.Clear();
         foreach (string s in cmbAudioLine.Items)
         {
@@ -213,9 +214,10 @@ public sealed class AudioDeviceDialog : System.Windows.Forms.Form
 
     void btnCancel_Click(object sender, EventArgs e)
     {
-        // Replaces only the static reference. Code still holding the old Instance object keeps the
-        // edited values.
+        // Replaces only the static reference, and switches the capturer back to the snapshot's
+        // device. Code still holding the old Instance object keeps the edited values.
         CaptureSettings.Instance = agForm;
+        CaptureEngine.gCapturer.CurrentAudioDeviceName = agForm.AudioDeviceName;
         DialogResult = DialogResult.Cancel;
         Close();
     }

@@ -278,10 +278,8 @@ public sealed partial class CaptureSettings
     }
     public CaptureSettings Clone()
     {
-        // Building the copy through the constructor runs InitializeCapturer again. Cloning
-        // therefore replaces the shared capturer and reads all devices again before the fields
-        // below overwrite the copy's values.
-        CaptureSettings copy = new CaptureSettings();
+        // Copied without the constructor, so cloning keeps the shared capturer and its state.
+        CaptureSettings copy = (CaptureSettings)MemberwiseClone();
         copy.AudioDeviceIndex = AudioDeviceIndex;
         copy.AudioDeviceName = AudioDeviceName;
         copy.AudioDeviceLineIndex = AudioDeviceLineIndex;

@@ -103,7 +103,9 @@ public class AudioDeviceDialogTests
         AudioDeviceDialog dialog = new AudioDeviceDialog();
         edited.AudioEnabled = false;
         edited.AudioDeviceIndex = 0;
+        Find<ComboBox>(dialog, "cmbRecordSound").SelectedIndex = 0;
         Assert.Equal(DialogResult.Cancel, Run(dialog, "but1"));
+        Assert.Equal(1, CaptureEngine.gCapturer.CurrentAudioDevice);
         Assert.NotSame(edited, CaptureSettings.Instance);
         Assert.True(CaptureSettings.Instance.AudioEnabled);
         Assert.Equal(1, CaptureSettings.Instance.AudioDeviceIndex);

@@ -89,7 +89,9 @@ public class CaptureSettingsTests
         CaptureSettings settings = new CaptureSettings();
         settings.AudioDeviceIndex = 0;
         settings.WebCamNames.Add("Cam C");
+        BytescoutScreenCapturingLib.CapturerClass capturer = CaptureEngine.gCapturer;
         CaptureSettings copy = settings.Clone();
+        Assert.Same(capturer, CaptureEngine.gCapturer);
         Assert.Equal(0, copy.AudioDeviceIndex);
         Assert.Equal(settings.WebCamNames, copy.WebCamNames);
         Assert.NotSame(settings.WebCamNames, copy.WebCamNames);
