@@ -12,16 +12,16 @@ using BytescoutScreenCapturingLib;
 /// </summary>
 public sealed class AudioDeviceDialog : System.Windows.Forms.Form
 {
-    private CaptureSettings agForm;
+    private CaptureSettings snapshot;
     private System.ComponentModel.IContainer components;
     private System.Windows.Forms.GroupBox groupBox5;
     private System.Windows.Forms.ComboBox cmbRecordSound;
     private System.Windows.Forms.Label lbRecordSound;
     private System.Windows.Forms.ComboBox cmbAudioLine;
     private System.Windows.Forms.Label lbAudioLine;
-    private System.Windows.Forms.Button but;
-    private System.Windows.Forms.Button but1;
-    private System.Windows.Forms.Button but2;
+    private System.Windows.Forms.Button btnRefresh;
+    private System.Windows.Forms.Button btnCancel;
+    private System.Windows.Forms.Button btnOK;
     private System.Windows.Forms.CheckBox cbxRecordSpeaker;
 
 
@@ -48,9 +48,9 @@ public sealed class AudioDeviceDialog : System.Windows.Forms.Form
         this.cmbAudioLine = new System.Windows.Forms.ComboBox();
         this.lbAudioLine = new System.Windows.Forms.Label();
         this.cbxRecordSpeaker = new System.Windows.Forms.CheckBox();
-        this.but = new System.Windows.Forms.Button();
-        this.but1 = new System.Windows.Forms.Button();
-        this.but2 = new System.Windows.Forms.Button();
+        this.btnRefresh = new System.Windows.Forms.Button();
+        this.btnCancel = new System.Windows.Forms.Button();
+        this.btnOK = new System.Windows.Forms.Button();
         this.groupBox5.SuspendLayout();
         this.SuspendLayout();
         // 
@@ -120,44 +120,44 @@ public sealed class AudioDeviceDialog : System.Windows.Forms.Form
         this.cbxRecordSpeaker.Text = "启用音频录制";
         this.cbxRecordSpeaker.UseVisualStyleBackColor = true;
         // 
-        // but
+        // btnRefresh
         // 
-        this.but.Location = new System.Drawing.Point(126, 137);
-        this.but.Name = "but";
-        this.but.Size = new System.Drawing.Size(115, 23);
-        this.but.TabIndex = 33;
-        this.but.Text = "刷新设备...";
-        this.but.UseVisualStyleBackColor = true;
-        this.but.Click += new System.EventHandler(this.but_Click);
+        this.btnRefresh.Location = new System.Drawing.Point(126, 137);
+        this.btnRefresh.Name = "btnRefresh";
+        this.btnRefresh.Size = new System.Drawing.Size(115, 23);
+        this.btnRefresh.TabIndex = 33;
+        this.btnRefresh.Text = "刷新设备...";
+        this.btnRefresh.UseVisualStyleBackColor = true;
+        this.btnRefresh.Click += new System.EventHandler(this.btnRefresh_Click);
         // 
-        // but1
+        // btnCancel
         // 
-        this.but1.Location = new System.Drawing.Point(328, 137);
-        this.but1.Name = "but1";
-        this.but1.Size = new System.Drawing.Size(75, 23);
-        this.but1.TabIndex = 32;
-        this.but1.Text = "取消";
-        this.but1.UseVisualStyleBackColor = true;
-        this.but1.Click += new System.EventHandler(this.btnCancel_Click);
+        this.btnCancel.Location = new System.Drawing.Point(328, 137);
+        this.btnCancel.Name = "btnCancel";
+        this.btnCancel.Size = new System.Drawing.Size(75, 23);
+        this.btnCancel.TabIndex = 32;
+        this.btnCancel.Text = "取消";
+        this.btnCancel.UseVisualStyleBackColor = true;
+        this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
         // 
-        // but2
+        // btnOK
         // 
-        this.but2.Location = new System.Drawing.Point(247, 137);
-        this.but2.Name = "but2";
-        this.but2.Size = new System.Drawing.Size(75, 23);
-        this.but2.TabIndex = 31;
-        this.but2.Text = "确定";
-        this.but2.UseVisualStyleBackColor = true;
-        this.but2.Click += new System.EventHandler(this.btnOK_Click);
+        this.btnOK.Location = new System.Drawing.Point(247, 137);
+        this.btnOK.Name = "btnOK";
+        this.btnOK.Size = new System.Drawing.Size(75, 23);
+        this.btnOK.TabIndex = 31;
+        this.btnOK.Text = "确定";
+        this.btnOK.UseVisualStyleBackColor = true;
+        this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
         // 
         // AudioDeviceDialog
         // 
         this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         this.ClientSize = new System.Drawing.Size(415, 172);
-        this.Controls.Add(this.but);
-        this.Controls.Add(this.but1);
-        this.Controls.Add(this.but2);
+        this.Controls.Add(this.btnRefresh);
+        this.Controls.Add(this.btnCancel);
+        this.Controls.Add(this.btnOK);
         this.Controls.Add(this.groupBox5);
         this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
         this.Name = "NonClosingConfigForm";
@@ -174,7 +174,7 @@ public sealed class AudioDeviceDialog : System.Windows.Forms.Form
         Icon = ImageResources.GetPrimaryIcon();
         // Snapshot for Cancel. It is taken again after each device refresh, so Cancel goes back to
         // the state after the last refresh.
-        agForm = CaptureSettings.Instance.Clone();
+        snapshot = CaptureSettings.Instance.Clone();
         cbxRecordSpeaker.Checked = CaptureSettings.Instance.AudioEnabled;
         cmbRecordSound.Items.Clear();
         foreach (string s in CaptureSettings.Instance.AudioDeviceNames)
@@ -186,7 +186,7 @@ public sealed class AudioDeviceDialog : System.Windows.Forms.Form
         cmbRecordSound.SelectedIndex = CaptureSettings.Instance.AudioDeviceIndex;
     }
 
-    private void but_Click(object sender, EventArgs e)
+    private void btnRefresh_Click(object sender, EventArgs e)
     {
         CaptureSettings.Instance.RefreshAudioDevices();
         // Reloading also takes the Cancel snapshot again.
@@ -216,8 +216,8 @@ public sealed class AudioDeviceDialog : System.Windows.Forms.Form
     {
         // Replaces only the static reference, and switches the capturer back to the snapshot's
         // device. Code still holding the old Instance object keeps the edited values.
-        CaptureSettings.Instance = agForm;
-        CaptureEngine.gCapturer.CurrentAudioDeviceName = agForm.AudioDeviceName;
+        CaptureSettings.Instance = snapshot;
+        CaptureEngine.gCapturer.CurrentAudioDeviceName = snapshot.AudioDeviceName;
         DialogResult = DialogResult.Cancel;
         Close();
     }

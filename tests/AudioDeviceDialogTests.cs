@@ -64,7 +64,7 @@ public class AudioDeviceDialogTests
     {
         AudioDeviceDialog dialog = new AudioDeviceDialog();
         Capturer.Use("audio device: Headset\n" + Capturer.Sample);
-        Assert.Equal(DialogResult.Cancel, Run(dialog, "but", "but1"));
+        Assert.Equal(DialogResult.Cancel, Run(dialog, "btnRefresh", "btnCancel"));
         string[] expected = { "Headset", "Mic", "Mix", "Empty" };
         Assert.Equal(expected, Find<ComboBox>(dialog, "cmbRecordSound").Items.Cast<string>());
         Assert.Equal(expected, CaptureSettings.Instance.AudioDeviceNames);
@@ -78,7 +78,7 @@ public class AudioDeviceDialogTests
         Find<CheckBox>(dialog, "cbxRecordSpeaker").Checked = false;
         Find<ComboBox>(dialog, "cmbRecordSound").SelectedIndex = 0;
         Find<ComboBox>(dialog, "cmbAudioLine").SelectedIndex = 0;
-        Assert.Equal(DialogResult.OK, Run(dialog, "but2"));
+        Assert.Equal(DialogResult.OK, Run(dialog, "btnOK"));
         CaptureSettings settings = CaptureSettings.Instance;
         Assert.False(settings.AudioEnabled);
         Assert.Equal(0, settings.AudioDeviceIndex);
@@ -91,7 +91,7 @@ public class AudioDeviceDialogTests
     {
         AudioDeviceDialog dialog = new AudioDeviceDialog();
         Find<ComboBox>(dialog, "cmbRecordSound").SelectedIndex = 2;
-        Assert.Equal(DialogResult.OK, Run(dialog, "but2"));
+        Assert.Equal(DialogResult.OK, Run(dialog, "btnOK"));
         Assert.Empty(CaptureSettings.Instance.AudioDeviceLineNames);
         Assert.Equal(1, CaptureSettings.Instance.AudioDeviceLineIndex);
     }
@@ -104,7 +104,7 @@ public class AudioDeviceDialogTests
         edited.AudioEnabled = false;
         edited.AudioDeviceIndex = 0;
         Find<ComboBox>(dialog, "cmbRecordSound").SelectedIndex = 0;
-        Assert.Equal(DialogResult.Cancel, Run(dialog, "but1"));
+        Assert.Equal(DialogResult.Cancel, Run(dialog, "btnCancel"));
         Assert.Equal(1, CaptureEngine.gCapturer.CurrentAudioDevice);
         Assert.NotSame(edited, CaptureSettings.Instance);
         Assert.True(CaptureSettings.Instance.AudioEnabled);
