@@ -239,9 +239,9 @@ public sealed partial class CaptureSettings
         ResolutionSelectable = true;
 
         OutputFormats = new string[3]{
-                  ResourceKeys.mo(596559325),
-                  ResourceKeys.mo(596559494),
-                  ResourceKeys.mo(596559504)
+                  ResourceKeys.GetString(596559325),
+                  ResourceKeys.GetString(596559494),
+                  ResourceKeys.GetString(596559504)
                };
         CaptureMode = default(CaptureLayout);
 

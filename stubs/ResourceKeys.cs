@@ -6,9 +6,4 @@ internal static class ResourceKeys
     {
         return key.ToString();
     }
-
-    public static string mo(int key)
-    {
-        return GetString(key);
-    }
 }
