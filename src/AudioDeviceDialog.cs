@@ -230,8 +230,7 @@ public sealed class AudioDeviceDialog : System.Windows.Forms.Form
         CaptureEngine.gCapturer.CurrentAudioDeviceName = cmbRecordSound.SelectedItem.ToString();
         for (int i = 0; i < CaptureEngine.gCapturer.CurrentAudioDeviceLineCount; i++)
         {
-           String  str = CaptureEngine.gCapturer.GetCurrentAudioDeviceLineName(i);//Retrieve the name of the audio source line
-           cmbAudioLine.Items.Add(str);
+           cmbAudioLine.Items.Add(CaptureEngine.gCapturer.GetCurrentAudioDeviceLineName(i));//Retrieve the name of the audio source line
         }
         if (cmbAudioLine.Items.Count > 0)
         {

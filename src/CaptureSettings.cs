@@ -112,8 +112,7 @@ public sealed partial class CaptureSettings
         AudioDeviceNames.Clear();
         for(int i = 0; i< CaptureEngine.gCapturer.AudioDeviceCount; i++)
         {
-            string s = CaptureEngine.gCapturer.GetAudioDeviceName(i);//Retrieve the name of the audio source
-            AudioDeviceNames.Add(s);
+            AudioDeviceNames.Add(CaptureEngine.gCapturer.GetAudioDeviceName(i));//Retrieve the name of the audio source
         }
         
         AudioDeviceIndex = CaptureEngine.gCapturer.CurrentAudioDevice;
@@ -125,8 +124,7 @@ public sealed partial class CaptureSettings
         AudioDeviceLineNames.Clear();
         for (int j = 0; j < CaptureEngine.gCapturer.CurrentAudioDeviceLineCount; j++)
         {
-            string s = CaptureEngine.gCapturer.GetCurrentAudioDeviceLineName(j);//Retrieve the name of the audio source line
-            AudioDeviceLineNames.Add(s);
+            AudioDeviceLineNames.Add(CaptureEngine.gCapturer.GetCurrentAudioDeviceLineName(j));//Retrieve the name of the audio source line
         }
         // When the device has no lines, the previous AudioDeviceLineIndex is kept.
         if (AudioDeviceLineNames.Count > 0)
@@ -143,8 +141,7 @@ public sealed partial class CaptureSettings
         WebCamNames.Clear();
         for (int i = 0; i < CaptureEngine.gCapturer.WebCamCount; i++)
         {
-            string s = CaptureEngine.gCapturer.GetWebCamName(i); //Retrieve the name of the web camera
-            WebCamNames.Add(s);
+            WebCamNames.Add(CaptureEngine.gCapturer.GetWebCamName(i)); //Retrieve the name of the web camera
         }
         if (WebCamNames.Count != 0)
         {
@@ -173,8 +170,7 @@ public sealed partial class CaptureSettings
         AudioCodecNames.Clear();
         for (int i = 0; i < CaptureEngine.gCapturer.AudioCodecsCount; i++)
         {
-            string s = CaptureEngine.gCapturer.GetAudioCodecName(i);//检索音频编解码器的名称
-            AudioCodecNames.Add(s);
+            AudioCodecNames.Add(CaptureEngine.gCapturer.GetAudioCodecName(i));//检索音频编解码器的名称
         }
         AudioCodecIndex = CaptureEngine.gCapturer.CurrentAudioCodec;
         // Initialize Video Codec List
@@ -183,8 +179,7 @@ public sealed partial class CaptureSettings
         VideoCodecNames.Clear();
         for (int i = 0; i < CaptureEngine.gCapturer.VideoCodecsCount; i++)
         {
-            string s = CaptureEngine.gCapturer.GetVideoCodecName(i);//检索视频编解码器的名称
-            VideoCodecNames.Add(s);
+            VideoCodecNames.Add(CaptureEngine.gCapturer.GetVideoCodecName(i));//检索视频编解码器的名称
         }
         VideoCodecIndex = CaptureEngine.gCapturer.CurrentVideoCodec;
 
@@ -192,8 +187,7 @@ public sealed partial class CaptureSettings
         WmvAudioCodecNames.Clear();
         for (int i = 0; i < CaptureEngine.gCapturer.WMVAudioCodecsCount; i++)
         {
-            string s = CaptureEngine.gCapturer.GetWMVAudioCodecName(i);//检索音频编解码器的名称
-            WmvAudioCodecNames.Add(s);
+            WmvAudioCodecNames.Add(CaptureEngine.gCapturer.GetWMVAudioCodecName(i));//检索音频编解码器的名称
         }
         WmvAudioCodecIndex = CaptureEngine.gCapturer.CurrentWMVAudioCodec;
         // Same rule: CurrentWMVAudioCodec must be an index into the list, so at least one WMV
@@ -204,8 +198,7 @@ public sealed partial class CaptureSettings
         WmvAudioFormatNames.Clear();
         for (int i = 0; i < CaptureEngine.gCapturer.WMVAudioFormatCount; i++)
         {
-            string s = CaptureEngine.gCapturer.GetWMVAudioFormatDescription(i);//检索WMV音频格式的描述
-            WmvAudioFormatNames.Add(s);
+            WmvAudioFormatNames.Add(CaptureEngine.gCapturer.GetWMVAudioFormatDescription(i));//检索WMV音频格式的描述
         }
         WmvAudioFormatIndex = CaptureEngine.gCapturer.CurrentWMVAudioFormat;
 
@@ -213,8 +206,7 @@ public sealed partial class CaptureSettings
         WmvVideoCodecNames.Clear();
         for (int i = 0; i < CaptureEngine.gCapturer.WMVVideoCodecsCount; i++)
         {
-            string s = CaptureEngine.gCapturer.GetWMVVideoCodecName(i);//检索WMV视频编码器的名称
-            WmvVideoCodecNames.Add(s);
+            WmvVideoCodecNames.Add(CaptureEngine.gCapturer.GetWMVVideoCodecName(i));//检索WMV视频编码器的名称
         }
         WmvVideoCodecIndex = CaptureEngine.gCapturer.CurrentWMVVideoCodec;
 
